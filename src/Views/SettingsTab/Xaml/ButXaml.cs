@@ -1,0 +1,20 @@
+using System.Runtime.CompilerServices;
+using FFImageLoading.Svg.Forms;
+using Japanese.Templates;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Japanese.LocalizationResources;
+
+namespace Japanese.Views.SettingsTab.Xaml
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ButXaml : ArrowGridTemplateWithIcon
+    {
+        public ButXaml()
+        {
+            // Applies the compiled XAML; ButLabel and OpenPageCmd then resolve against the
+            // inherited BindingContext.
+            InitializeComponent();
+        }
+    }
+}

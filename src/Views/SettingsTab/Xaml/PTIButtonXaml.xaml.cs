@@ -1,0 +1,19 @@
+using Japanese.Models.Settings.PointsThreshold;
+using Japanese.Templates;
+using Japanese.ViewModels.Core;
+using Japanese.ViewModels.Settings.PointsThreshold;
+using Xamarin.Forms.Xaml;
+
+namespace Japanese.Views.SettingsTab.Xaml
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PTIButtonXaml : EmptyGridTemplate
+    {
+        public PTIButtonXaml()
+        {
+            // BindingContext needs two or more Time entries; TimeBtnCmd receives the tapped
+            // entry's Name.
+            InitializeComponent();
+        }
+    }
+}
