@@ -19,17 +19,14 @@ namespace Japanese
     using Newtonsoft.Json;
 
     using Japanese.Interfaces;
-    using Japanese.Resources;
     using MvvmHelpers.Commands;
 
     using System.Diagnostics.CodeAnalysis;
     using System.Runtime.CompilerServices;
-    using Japanese.Models;
 
     using Plugin.StoreReview;
     using Japanese.Cosmos;
 
-    [Xamarin.Forms.Xaml.XamlFilePath("App/App.xaml")]
     public partial class App : Application
     {
         public static Grid activity;

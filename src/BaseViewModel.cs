@@ -7,7 +7,7 @@ namespace Japanese
 
     using Xamarin.Forms;
 
-    using static Japanese.Enums;
+    using Japanese.Enums;
 
     /// <summary>
     /// Shared base for page view models; each setter goes through SetProperty, which raises a

@@ -1,7 +1,5 @@
 using Japanese.Helpers;
-using Japanese.Models;
 using Japanese.Templates;
-using Japanese.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -16,7 +16,6 @@ using MvvmHelpers.Interfaces;
 using Japanese.Enums;
 using Japanese.Helpers;
 using Japanese.Interfaces;
-using Japanese.Services;
 using System.Text.RegularExpressions;
 
 using Command = Xamarin.Forms.Command;
@@ -914,7 +913,7 @@ namespace Japanese
 			{ await TextToSpeech.SpeakAsync(msg, options, ctsAudio.Token); }
 			catch (Exception ex)
 			{
-				Helpers.Helper.RegisterCrash(ex, new Dictionary<string, string>
+				Helper.RegisterCrash(ex, new Dictionary<string, string>
 				{
 					{ "Audio", "Exception" },
 					{ "Device Model", DeviceInfo.Model },
@@ -960,7 +959,7 @@ namespace Japanese
 			{ await TextToSpeech.SpeakAsync(msg, options, ctsAudio.Token); }
 			catch (Exception ex)
 			{
-				Helpers.Helper.RegisterCrash(ex, new Dictionary<string, string>
+				Helper.RegisterCrash(ex, new Dictionary<string, string>
 				{
 					{ "Audio", "Exception" },
 					{ "Device Model", DeviceInfo.Model },

@@ -1,18 +1,8 @@
 using Japanese.ViewModel;
 using Xamarin.Forms;
 
-using Japanese.Models;
 using Japanese.Templates;
 using Xamarin.Essentials;
-using Japanese.Database;
-using Japanese.Resources;
-using Japanese.ViewModel.AppPages;
-using Japanese.Settings;
-using Japanese.Utilities;
-using Japanese.Views.LessonTab.Popup;
-using Japanese.Views.TranslatorTab;
-using Japanese.Services;
-using Japanese.Resources.FrequentlyUsedStrings;
 using Microsoft.AppCenter.Analytics;
 
 namespace Japanese

@@ -1,5 +1,3 @@
-using Japanese.Extensions;
-using Japanese.Services;
 using Japanese.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

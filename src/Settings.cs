@@ -1,6 +1,6 @@
 namespace Japanese
 {
-    using static Japanese.Enums;
+    using Japanese.Enums;
 
     /// <summary>
     /// Typed front for the settings table: each property reads through App.DB.GetSet with a

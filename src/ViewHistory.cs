@@ -2,7 +2,7 @@ namespace Japanese
 {
     using SQLite;
 
-    using static Japanese.Enums;
+    using Japanese.Enums;
     using static Japanese.Helper;
 
     /// <summary>

@@ -2,7 +2,7 @@ namespace Japanese
 {
     using SQLite;
 
-    using static Japanese.Enums;
+    using Japanese.Enums;
 
     /// <summary>
     /// Holds summed Learn, Practice and Quiz counts for one Date; it has no primary key attribute.

@@ -5,7 +5,7 @@ using Xamarin.Essentials;
 using Newtonsoft.Json;
 using Japanese;
 
-namespace Cosmos
+namespace Japanese.Cosmos
 {
     public class CosmosManager
     {

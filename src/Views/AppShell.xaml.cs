@@ -1,8 +1,6 @@
 using Japanese.Enums;
 using Japanese.Views.CardsTab.Category;
 using Japanese.Views.CardsTab.Cards;
-using Japanese.Views.CardsTab.Deck;
-using Japanese.Views.CardsTab.Home;
 using Japanese.Views.Help;
 using Japanese.Views.HelpTab.Pages;
 using System.Collections.Generic;

@@ -1,7 +1,5 @@
 using Japanese.Templates;
-using Japanese.Resx;
 using Xamarin.Essentials;
-using Japanese.Services;
 using Microsoft.AppCenter.Analytics;
 
 using Xamarin.Forms;

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Japanese.Templates;
-using Japanese.Models;
 using Plugin.LatestVersion;
 using Plugin.StoreReview;
 

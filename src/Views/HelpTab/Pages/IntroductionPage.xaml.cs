@@ -1,5 +1,4 @@
 using Japanese.Templates;
-using Japanese.Templates.HeaderComponents;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -3,7 +3,6 @@ using FFImageLoading.Svg.Forms;
 using Japanese.Templates;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Japanese.LocalizationResources;
 
 namespace Japanese.Views.SettingsTab.Xaml
 {

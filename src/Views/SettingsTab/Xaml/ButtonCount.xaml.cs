@@ -1,10 +1,7 @@
-using Japanese.ViewModels;
 
 
 
-using Japanese.Views.JLPT.SVGS.N5.C;
 
-using Japanese.Models;
 
 
 using Xamarin.Forms;
@@ -13,12 +10,9 @@ using Xamarin.Forms.PlatformConfiguration;
 
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
-using static Japanese.Models.AdMobIDs;
 
-using Japanese.Views.HomeTab.Pages.BASE.WORD.Single.Xaml;
 
 using Japanese.Templates;
-using Japanese.Views.SubjectsTab.Pages.WORD;
 
 namespace Japanese.Views.SettingsTab.Xaml
 {

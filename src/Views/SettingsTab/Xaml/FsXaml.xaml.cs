@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Japanese.Templates;
-using Japanese.Data;
 
 namespace Japanese.Views.SettingsTab.Xaml
 {

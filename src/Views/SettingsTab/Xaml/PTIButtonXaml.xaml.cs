@@ -1,7 +1,4 @@
-using Japanese.Models.Settings.PointsThreshold;
 using Japanese.Templates;
-using Japanese.ViewModels.Core;
-using Japanese.ViewModels.Settings.PointsThreshold;
 using Xamarin.Forms.Xaml;
 
 namespace Japanese.Views.SettingsTab.Xaml

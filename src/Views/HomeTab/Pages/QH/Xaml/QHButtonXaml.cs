@@ -1,10 +1,6 @@
-using Japanese.Converters.QH;
-using Japanese.Localization;
 using Japanese.Templates;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Japanese.Classes;
-using Japanese.DataBases.AppSettings;
 
 namespace Japanese.Views.HomeTab.Pages.QH.Xaml
 {
