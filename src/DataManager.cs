@@ -405,7 +405,7 @@ namespace Japanese
 
         public List<CosmosRow> GetCosmosLimit10()
         {
-            sql1 = string.Format(@"SELECT SerializedType, SerializedItem FROM CosmosRow ORDER BY CosmosId DESC LIMIT 10");
+            sql1 = string.Format(@"SELECT CosmosId, SerializedType, SerializedItem FROM CosmosRow ORDER BY CosmosId DESC LIMIT 10");
             var results = db2.Query<CosmosRow>(sql1).ToList();
             return results;
         }

@@ -90,7 +90,7 @@ namespace Japanese
             }
 
             PageTitle = "Deck";
-            SetBinding(PageTitleVisibleProperty, "PageTitleVisible");
+            this.SetBinding(PageTitleVisibleProperty, "PageTitleVisible");
             SetDynamicResource(BackgroundColorProperty, "PageBackgroundColor");
             SetValue(Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.UseSafeAreaProperty, true);
 
@@ -103,7 +103,7 @@ namespace Japanese
             var infoFrame = new FrameBorder();
             infoFrame.SetBinding(IsVisibleProperty, "InfoVisible");
             var infoStack = new Stack();
-            infoStack.SetDynamicResource(MarginProperty, "CardInfoMargin");
+            infoStack.SetDynamicResource(View.MarginProperty, "CardInfoMargin");
 
             var infoGrid = new Grid
             {
@@ -366,8 +366,7 @@ namespace Japanese
             quizResultsStack.Children.Add(new QuizGridHeaderTemplate());
             var historyStack = new Stack();
             historyStack.SetBinding(BindableLayout.ItemsSourceProperty, "QuizHistoryList");
-            var historyTemplate = new QuizHistoryItemTemplate { root = this };
-            BindableLayout.SetItemTemplate(historyStack, new DataTemplate(historyTemplate.LoadDataTemplate));
+            BindableLayout.SetItemTemplate(historyStack, CreateQuizResultTemplate());
             quizResultsStack.Children.Add(historyStack);
             quizResultsStack.Children.Add(new InfoTemplate { Text = "This table shows date, quiz number, source, cards ticked, cards viewed and the % of cards marked corrrect." });
             quizResultsFrame.Content = quizResultsStack;

@@ -24,17 +24,14 @@ namespace Japanese.Cosmos
         private DocumentClient client;
         private Uri collectionLink = UriFactory.CreateDocumentCollectionUri(databaseId, collectionId);
 
-        public CosmosManager()
-        {
-            client = new DocumentClient(new Uri(accountURL), accountKey);
-        }
-
         public async Task<bool> InsertLogItem(LogBase item)
         {
             try
             {
                 if (Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet)
                 {
+                    // Built here, inside the try, so a bad key fails this call, not App's start.
+                    client = client ?? new DocumentClient(new Uri(accountURL), accountKey);
                     // At most ten stored rows are sent per call; any others wait for later online
                     // calls.
                     var lastItems = App.DB.GetCosmosLimit10();

@@ -86,7 +86,7 @@ PRT = Enum.GetValues(typeof(PRT)).Cast<PRT>().Select(x => new ParamViewModel{Id 
         }
 
         /// <summary>
-        /// PRT.No returns before PRM is consulted; otherwise the text depends on both settings.
+        /// PRT.Never returns before PRM is consulted; otherwise the text depends on both settings.
         /// </summary>
         public string GetPrtMessage()
         {
@@ -95,7 +95,7 @@ PRT = Enum.GetValues(typeof(PRT)).Cast<PRT>().Select(x => new ParamViewModel{Id 
             var pts = $"{Settings.Pts} {(Settings.Pts == 1 ? "point" : "points")}";
             var condition = $" Cards that have less than {pts} will be viewable.";
 
-            if (Settings.Prt == PRT.No) return $"Cards with more than one point will not have their score reduced. When the number of points a card has goes above {pts} then the card will temporarily removed from view.";
+            if (Settings.Prt == Enums.PRT.Never) return $"Cards with more than one point will not have their score reduced. When the number of points a card has goes above {pts} then the card will temporarily removed from view.";
 
             // An unhandled PRM gives an empty string here too.
             switch (Settings.Prm)
@@ -118,13 +118,13 @@ PRT = Enum.GetValues(typeof(PRT)).Cast<PRT>().Select(x => new ParamViewModel{Id 
             switch (time)
             {
                 case "Seconds":
-                    Utils.SetState(PRT.FiveSeconds.Text(), PRT, SET.Prt);
+                    Utils.SetState(Enums.PRT.FiveSeconds.Text(), PRT, SET.Prt);
                     break;
                 case "Minutes":
-                    Utils.SetState(PRT.OneMin.Text(), PRT, SET.Prt);
+                    Utils.SetState(Enums.PRT.OneMin.Text(), PRT, SET.Prt);
                     break;
                 case "Hours":
-                    Utils.SetState(PRT.OneHour.Text(), PRT, SET.Prt);
+                    Utils.SetState(Enums.PRT.OneHour.Text(), PRT, SET.Prt);
                     break;
             }
         }

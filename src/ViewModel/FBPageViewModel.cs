@@ -107,7 +107,7 @@ namespace Japanese.ViewModel
         {
             // Only this exact path triggers the app review. Any other path is ignored.
             if (Path == "HomeTab/Review")
-                await (Application.Current as App).ReviewAppAsync();
+                await (Application.Current as App).ReviewAppAsync(0);
         }
 
         public async Task SubmitFeedback()

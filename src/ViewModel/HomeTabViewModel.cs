@@ -92,7 +92,7 @@ namespace Japanese.ViewModel
 
         public HomeTabViewModel()
         {
-            ModeBtnCmd = new Command<string>(ModeBtn);
+            ModeBtnCmd = new Xamarin.Forms.Command<string>(ModeBtn);
             ReviewBtnCmd = new AsyncCommand<string>(Review);
             PageVisible = false;
             VersionLabel = "Version: " + VersionTracking.CurrentVersion + " by QX";

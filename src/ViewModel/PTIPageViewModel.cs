@@ -58,10 +58,10 @@ PTI = Enum.GetValues(typeof(PTI)).Cast<PTI>().Select(x => new ParamViewModel{Id 
             switch (time)
             {
                 case "Seconds":
-                    Utils.SetState(PTI.Five.Text(), PTI, SET.Pti);
+                    Utils.SetState(Enums.PTI.Five.Text(), PTI, SET.Pti);
                     break;
                 case "Minutes":
-                    Utils.SetState(PTI.Sixty.Text(), PTI, SET.Pti);
+                    Utils.SetState(Enums.PTI.Sixty.Text(), PTI, SET.Pti);
                     break;
             }
         }

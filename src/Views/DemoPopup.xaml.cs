@@ -1,7 +1,6 @@
 using System;
 using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Animations.Base;
-using Rg.Plugins.Popup.Converters.TypeConverters;
 using Rg.Plugins.Popup.Enums;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;

@@ -57,7 +57,7 @@ namespace Japanese.Views.CardsTab.Category
             // Stays busy until the first OnAppearing has loaded the sets.
             IsBusy = true;
 
-            SelectCardSetCmd = new Command<CardSetWithWordCount>(SelectCardSet);
+            SelectCardSetCmd = new Xamarin.Forms.Command<CardSetWithWordCount>(SelectCardSet);
             OpenCardsPageCmd = new AsyncCommand<CardSetWithWordCount>(OpenCardsPage);
         }
 

@@ -60,7 +60,7 @@ namespace Japanese.Views.CardsTab.ViewModel
                 OpenCardsPageCmd = new AsyncCommand<CardSetWithWordCount>(OpenCardsPage);
                 OpenCategoryPageCmd = new AsyncCommand<CardSetWithWordCount>(OpenCategoryPage);
 
-                SelectCardSetCmd = new Command<CardSetWithWordCount>(SelectCardSet);
+                SelectCardSetCmd = new Xamarin.Forms.Command<CardSetWithWordCount>(SelectCardSet);
 
                 LoadData();
             }

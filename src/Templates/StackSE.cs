@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace Japanese.Templates
+{
+    public class StackSE : Stack
+    {
+        public StackSE()
+        {
+            VerticalOptions = LayoutOptions.StartAndExpand;
+        }
+    }
+}
