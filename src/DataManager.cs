@@ -802,7 +802,7 @@ namespace Japanese
                     CreateSQL2(id, "P.JapaneseForBusyPeople = 3");
                     break;
                 case CC.JLPT1:
-                    CreateSQL2(id, "P.JLPT = 1");
+                    CreateSQL2(id, "P.JLPT = 1", "ThreeHash");
                     break;
                 case CC.JLPT2:
                     CreateSQL2(id, "P.JLPT = 2");
@@ -848,12 +848,12 @@ namespace Japanese
             sql = @"SELECT English, Romaji, Kana, Kanji, F1, F2, F3, F4, F5, Hidden, PhraseId, PhraseNum FROM Phrase "
                 + string.Format(@"WHERE CategoryId = {0}", id);
         }
-        private void CreateSQL2(int id, string param)
+        private void CreateSQL2(int id, string param, string hash = "TwoHash")
         {
-            // F3 appears twice in the column list; it maps to the same property either way. This
-            // always joins on TwoHash, including for JLPT1.
+            // F3 appears twice in the column list; it maps to the same property either way. JLPT1
+            // joins on ThreeHash, as its 50 sets are built on it; the other levels on TwoHash.
             sql = @"SELECT English, Romaji, Kana, Kanji, F1, F2, F3, F3, F4, F5, Hidden, PhraseId, PhraseNum FROM CardChoice AS CC "
-                + @"JOIN Phrase AS P ON P.TwoHash = CC.Number "
+                + @"JOIN Phrase AS P ON P." + hash + " = CC.Number "
                 + string.Format(@"WHERE CC.Id = {0} AND {1}", id, param);
         }
         private void CreateSQL3(string param)

@@ -86,7 +86,7 @@ namespace Japanese
             // This must read the same as the message built in OnAppearing, so keep both wordings
             // in step.
             MaxTMessage =
-                $"When English text appears on the card it will be limited to show just  {Settings.MaxT}" +
+                $"When English text appears on the card it will be limited to show just {Settings.MaxT}" +
                 $" word{Utils.S(Settings.MaxT)}.";
         }
 

@@ -1050,8 +1050,8 @@ namespace Japanese.Enums
                 case PTI.Fifteen: return "15 seconds";
                 case PTI.Thirty: return "30 seconds";
                 case PTI.Sixty: return "1 minute";
-                case PTI.OneHundredTwenty: return "2 minute";
-                case PTI.OneHundredEighty: return "3 minute";
+                case PTI.OneHundredTwenty: return "2 minutes";
+                case PTI.OneHundredEighty: return "3 minutes";
                 case PTI.ThreeHundred: return "5 minutes";
                 case PTI.SixHundred: return "10 minutes";
                 case PTI.TwelveHundred: return "20 minutes";

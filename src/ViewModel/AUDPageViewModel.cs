@@ -133,12 +133,12 @@ namespace Japanese.ViewModel
 
         public AUDPageViewModel()
         {
-            // The parameter names the state being switched to, and the button text and state are
-            // set from it.
+            // The parameter is the button's current text and a tap flips it; the button text and
+            // state are set from the new value.
             AudpBtnCmd = new Command<string>((btnText) =>
             {
-                // Only the exact text "Off" selects Off. Null, empty or any other text selects On.
-                ONOFF onOff = btnText == "Off" ? ONOFF.Off : ONOFF.On;
+                // "Off" turns it on; any other text turns it off.
+                ONOFF onOff = btnText == "Off" ? ONOFF.On : ONOFF.Off;
                 AudpBtnText = onOff.ToBool() ? "On" : "Off";
                 AudpBtnState = onOff.ToBool() ? "E" : "D";
                 App.DB.UpdSet(SET.Audp, onOff.ToBool());
@@ -152,7 +152,7 @@ namespace Japanese.ViewModel
             });
             AudmBtnCmd = new Command<string>((btnText) =>
             {
-                ONOFF onOff = btnText == "Off" ? ONOFF.Off : ONOFF.On;
+                ONOFF onOff = btnText == "Off" ? ONOFF.On : ONOFF.Off;
                 AudmBtnText = onOff.ToBool() ? "On" : "Off";
                 AudmBtnState = onOff.ToBool() ? "E" : "D";
                 App.DB.UpdSet(SET.Audm, onOff.ToBool());

@@ -26,11 +26,11 @@ namespace Japanese.ViewModel
             IntroTitle = "Screen Display";
             IntroFooter = "You can turn on and off the different information labels that appear on the top of the card screen. If you turn off all of these options then the information area will close to allow you to focus your attention on the words themselves.";
             
-            // The parameter names the wanted value, not the current one. Only the exact text "No"
-            // turns the label off; any other text, null included, maps to ONOFF.On.
+            // The parameter is the button's current text and a tap flips it: "No" turns the
+            // label on; any other text turns it off.
             CidBtnCmd = new Command<string>(btnText =>
             {
-                var value = btnText == "No" ? ONOFF.Off : ONOFF.On;
+                var value = btnText == "No" ? ONOFF.On : ONOFF.Off;
                 // Text and state come from the same value, so they always pair "Yes" with "E" and
                 // "No" with "D".
                 CidBtnText = value.ToBool() ? "Yes" : "No";
@@ -41,7 +41,7 @@ namespace Japanese.ViewModel
             // Same pattern as CidBtnCmd, writing SET.Cod.
             CodBtnCmd = new Command<string>(btnText =>
             {
-                var value = btnText == "No" ? ONOFF.Off : ONOFF.On;
+                var value = btnText == "No" ? ONOFF.On : ONOFF.Off;
                 CodBtnText = value.ToBool() ? "Yes" : "No";
                 CodBtnState = value.ToBool() ? "E" : "D";
                 App.DB.UpdSet(SET.Cod, value.ToBool());
@@ -49,7 +49,7 @@ namespace Japanese.ViewModel
 
             CifBtnCmd = new Command<string>(btnText =>
             {
-                var value = btnText == "No" ? ONOFF.Off : ONOFF.On;
+                var value = btnText == "No" ? ONOFF.On : ONOFF.Off;
                 CifBtnText = value.ToBool() ? "Yes" : "No";
                 CifBtnState = value.ToBool() ? "E" : "D";
                 App.DB.UpdSet(SET.Cif, value.ToBool());
@@ -57,7 +57,7 @@ namespace Japanese.ViewModel
 
             DifBtnCmd = new Command<string>(btnText =>
             {
-                var value = btnText == "No" ? ONOFF.Off : ONOFF.On;
+                var value = btnText == "No" ? ONOFF.On : ONOFF.Off;
                 DifBtnText = value.ToBool() ? "Yes" : "No";
                 DifBtnState = value.ToBool() ? "E" : "D";
                 App.DB.UpdSet(SET.Dif, value.ToBool());
@@ -65,7 +65,7 @@ namespace Japanese.ViewModel
 
             TifBtnCmd = new Command<string>(btnText =>
             {
-                var value = btnText == "No" ? ONOFF.Off : ONOFF.On;
+                var value = btnText == "No" ? ONOFF.On : ONOFF.Off;
                 TifBtnText = value.ToBool() ? "Yes" : "No";
                 TifBtnState = value.ToBool() ? "E" : "D";
                 App.DB.UpdSet(SET.Tif, value.ToBool());

@@ -22,8 +22,9 @@ namespace Japanese.ViewModel
         {
             AdpBtnCmd = new Command<string>(btnText =>
             {
-                // Only the exact text "Off" disables; anything else, null included, enables.
-                var value = btnText == "Off" ? ONOFF.Off : ONOFF.On;
+                // The button sends its current text and a tap flips it: "Off" turns it on, any
+                // other text turns it off.
+                var value = btnText == "Off" ? ONOFF.On : ONOFF.Off;
                 AdpBtnText = value.ToBool() ? "On" : "Off";
                 AdpBtnState = value.ToBool() ? "E" : "D";
                 App.DB.UpdSet(SET.Adp, value.ToBool());

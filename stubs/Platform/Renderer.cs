@@ -122,11 +122,12 @@ namespace Platform
             }
         }
 
-        // Shell's renderer creates the page of the ShellContent on screen when it is first shown.
+        // Shell's renderer creates the page of the ShellContent on screen when it is first shown and
+        // lays it out on the screen (later layout passes Forms posts itself once the page has a size).
         static void ShowCurrentContent(Shell shell)
         {
             if (shell.CurrentItem?.CurrentItem?.CurrentItem is IShellContentController content)
-                content.GetOrCreateContent();
+                content.GetOrCreateContent().Layout(new Rectangle(Point.Zero, Device.Info.ScaledScreenSize));
         }
 
         static void Enable(Element element)
@@ -142,15 +143,29 @@ namespace Platform
         /// <summary>The page on screen: the top of the current tab's stack.</summary>
         public static Page CurrentPage => Application.Current?.MainPage is Shell shell ? shell.CurrentPage : Application.Current?.MainPage;
 
-        /// <summary>Taps a button.</summary>
-        public static void Tap(Button button) => Run(() => ((IButtonController)button).SendClicked());
+        /// <summary>Taps a button; as on the phone, a disabled layout around it keeps the touch.</summary>
+        public static void Tap(Button button) => Run(() =>
+        {
+            if (Enabled(button))
+                ((IButtonController)button).SendClicked();
+        });
 
-        /// <summary>Taps a view: each of its tap gesture recognizers fires.</summary>
+        /// <summary>Taps a view: each of its tap gesture recognizers fires, unless it or a layout around it is disabled.</summary>
         public static void Tap(View view) => Run(() =>
         {
             foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
-                tap.SendTapped(view);
+                if (Enabled(view))
+                    tap.SendTapped(view);
         });
+
+        // A renderer intercepts touches on a disabled element, so nothing inside it gets them.
+        static bool Enabled(Element element)
+        {
+            for (var e = element; e != null; e = e.Parent)
+                if (e is VisualElement v && !v.IsEnabled)
+                    return false;
+            return true;
+        }
 
         /// <summary>Taps a tab of the Shell's tab bar by its title, as the bottom navigation does.</summary>
         public static void TapTab(string title) => Run(() =>
