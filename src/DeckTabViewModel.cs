@@ -1565,7 +1565,8 @@ namespace Japanese
 			}
 			cts = new CancellationTokenSource();
 
-			if (Settings.Mode.IsPractice())
+			// Prt Never means no points reduction, so no timer is started for it.
+			if (Settings.Mode.IsPractice() && Settings.Prt != PRT.Never)
 			{
 				runPointsChecker = true;
 				// Device.StartTimer keeps firing every Prt seconds while the callback returns
@@ -1637,12 +1638,13 @@ namespace Japanese
 		public bool ArrangeCardOrder(bool IsFirstToLast)
 		{
 			// This wraps around in both directions. With 3 cards, forward from index 2 gives 0 and
-			// backward from 0 gives 2. When it does not wrap, it also writes App.cIndex itself,
-			// and the caller then writes the same value again.
+			// backward from 0 gives 2; forward also wraps from past the end, when scoring has
+			// shrunk the list. When it does not wrap, it also writes App.cIndex itself, and the
+			// caller then writes the same value again.
 			int GetNextCIndex(bool i, int cIndexLast)
 			{
 				if (i)
-					return (App.cIndex != cIndexLast) ? App.cIndex = App.cIndex + 1 : 0;
+					return (App.cIndex < cIndexLast) ? App.cIndex = App.cIndex + 1 : 0;
 				return (App.cIndex != 0) ? App.cIndex = App.cIndex - 1 : cIndexLast;
 			}
 

@@ -66,11 +66,14 @@ namespace Platform
 
         /// <summary>
         /// What the Android activity does with an app: creates it, shows its main page and starts it,
-        /// then runs the work that start posted.
+        /// then runs the work that start posted. The page of the app before goes off screen first.
         /// </summary>
         public static T Launch<T>(Func<T> create) where T : Application
         {
             SetUp();
+            var previous = CurrentPage;
+            if (previous != null)
+                Run(previous.SendDisappearing);
             T app = null;
             Run(() =>
             {
