@@ -3,12 +3,10 @@ using SQLite;
 namespace Japanese
 {
     /// <summary>
-    /// A card in db2: the content and bucket columns come from PhraseSource, the rest is the
-    /// user's state (flags, points, quiz score).
+    /// The content and bucket columns that Phrase and PhraseSource share.
     /// </summary>
-    public class Phrase
+    public class PhraseContent
     {
-        [PrimaryKey] public string PhraseId { get; set; }
         public int CategoryId { get; set; }
         public int PhraseNum { get; set; }
         public string English { get; set; }
@@ -25,6 +23,15 @@ namespace Japanese
         public int FrequencyC { get; set; }
         public int JapaneseForBusyPeople { get; set; }
         public int Jlpt { get; set; }
+    }
+
+    /// <summary>
+    /// A card in db2: the content and bucket columns come from PhraseSource, the rest is the
+    /// user's state (flags, points, quiz score).
+    /// </summary>
+    public class Phrase : PhraseContent
+    {
+        [PrimaryKey] public string PhraseId { get; set; }
         public int Points { get; set; }
         public bool Hidden { get; set; }
         public bool Selected { get; set; }
@@ -40,25 +47,9 @@ namespace Japanese
     /// <summary>
     /// A phrase as the bundled database has it; the hash columns are filled in on copying.
     /// </summary>
-    public class PhraseSource
+    public class PhraseSource : PhraseContent
     {
         [PrimaryKey] public string Id { get; set; }
-        public int CategoryId { get; set; }
-        public int PhraseNum { get; set; }
-        public string English { get; set; }
-        public string Romaji { get; set; }
-        public string Kana { get; set; }
-        public string Kanji { get; set; }
-        public string WordType { get; set; }
-        public string Modified { get; set; }
-        public int OneHash { get; set; }
-        public int TwoHash { get; set; }
-        public int ThreeHash { get; set; }
-        public int FrequencyA { get; set; }
-        public int FrequencyB { get; set; }
-        public int FrequencyC { get; set; }
-        public int JapaneseForBusyPeople { get; set; }
-        public int Jlpt { get; set; }
     }
 
     public class CategoryGroup
@@ -128,14 +119,8 @@ namespace Japanese
     /// <summary>
     /// One row per day of seconds spent on the deck in each mode, shaped like ViewHistory.
     /// </summary>
-    public class ScreenHistory
+    public class ScreenHistory : ViewHistory
     {
-        [PrimaryKey] public string YYMMDD { get; set; }
-        public int UtcNow { get; set; }
-        public int Learn { get; set; }
-        public int Practice { get; set; }
-        public int Quiz { get; set; }
-        public int Anki { get; set; }
     }
 
     public class QuizHistory
