@@ -254,7 +254,7 @@ namespace Platform
                 text.AppendLine("Tabs: " + string.Join(" | ", tabs));
             }
             var page = CurrentPage;
-            text.AppendLine($"Page: {page?.GetType().Name} \"{page?.Title}\"");
+            text.AppendLine($"Page: {page?.GetType().Name} \"{(page as Japanese.Templates.HeadingView)?.PageTitle ?? page?.Title}\"");
             foreach (var line in Texts(page))
                 text.AppendLine("  " + line.Trim().Replace("\n", " "));
             return text.ToString();
