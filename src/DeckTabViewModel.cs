@@ -1229,7 +1229,7 @@ namespace Japanese
 
 			App.showCard = STATUS.Stopped;
 			App.SetResourceColors();
-			ScreenTimeStopWatch.StopScreenTimeStopwatch();
+			ScreenTimeStopWatch.StopScreenTimeStopwatchAndToDatabase();
 			// Views are logged only when at least one card was shown since Start reset the
 			// counters.
 			if ((LearnViews + PracticeViews + QuizViews) > 0)
@@ -1580,17 +1580,16 @@ namespace Japanese
 							{
 								// The viewable list and the stars are refreshed only when the
 								// points reduction reports true, and that refresh runs on the main
-								// thread.
+								// thread. The list is refreshed with no card shown too, so a start
+								// view waiting for deducted points can offer Start.
 								if (App.DB.ReducePoints(App.selectedPhrases))
 								{
-									if (phrase != null)
+									Device.BeginInvokeOnMainThread(() =>
 									{
-										Device.BeginInvokeOnMainThread(() =>
-										{
-											App.viewablePhrases = App.DB.GetViewablePhrases(Settings.Mode, Settings.Pts, true);
+										App.viewablePhrases = App.DB.GetViewablePhrases(Settings.Mode, Settings.Pts, true);
+										if (phrase != null)
 											Cif2aInfo = new string('☆', phrase.Points);
-										});
-									}
+									});
 								}
 							}
 							return true;

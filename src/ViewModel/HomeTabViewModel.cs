@@ -137,6 +137,7 @@ namespace Japanese.ViewModel
                 Settings.Cc = CC.JLPT5;
                 App.cardSetWithWordCount = null;//Clear the word count, so it is refreshed to visit other levels in Learn mode
                 App.DB.RemoveSelected();
+                Deck.ResetDeck();
             }
             if(adaptiveReset) {
                 App.DB.UpdSet(SET.Adp, false);

@@ -195,6 +195,7 @@ namespace Japanese.Tests
         {
             OpenCardsTab(CC.JLPT5);
             var set = Rows()[0];
+            TapBadge(set);
             var cards = OpenCardList(set);
             Assert.Equal(set.Text1, ((CardListPage)Phone.CurrentPage).PageTitle);
             Assert.Equal(Words(set), cards.Count);
@@ -213,8 +214,14 @@ namespace Japanese.Tests
             var counts = App.DB.GetPhraseCounts();
             Assert.Equal((1, 1, 0), (counts.Hidden, counts.F1, counts.F2));
 
+            // the deck counts the hidden card anew
             Back();
-            TapAndLoad("User");
+            Assert.True(Phone.WaitFor(() => !_vm.IsBusy));
+            Assert.Equal($"{cards.Count - 1} visible and 1 hidden card", DeckLine());
+            Phone.TapTab("Deck");
+            Assert.True(Phone.WaitFor(() => Phone.Screen().Contains($"out of {cards.Count} cards. The card you cannot see has been tagged as Hidden by you.")), Phone.Screen());
+            Phone.TapTab("Cards");
+            TapAndLoad("User", answer: true);
             Assert.Equal(new[] { cards[1].PhraseId }, OpenCardList(Rows().Single()).Select(c => c.PhraseId));
             Back();
             TapAndLoad("Hidden");

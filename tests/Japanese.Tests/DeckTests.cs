@@ -21,7 +21,7 @@ namespace Japanese.Tests
 
         static Color Showing => (Color)Application.Current.Resources["WordTextColor"];
 
-        // A new start of the app with the smallest category chosen (or no cards), the settings a
+        // A new start of the app with the smallest category that has a meaning with ';' (for MaxT) chosen (or no cards), the settings a
         // test leans on, then the Deck tab.
         DeckTabViewModel OpenDeck(MO mode, Action settings = null, bool cards = true)
         {
@@ -33,7 +33,7 @@ namespace Japanese.Tests
             if (cards)
             {
                 var set = App.DB.GetCardSetWithWordCount().SelectMany(g => App.DB.GetCategoriesForCategoryGroups(g.Id))
-                    .Where(c => c.TotalWordCount >= 4 && c.TotalHiddenCount == 0).OrderBy(c => c.TotalWordCount).First();
+                    .Where(c => c.TotalWordCount >= 4 && c.TotalHiddenCount == 0 && App.DB.GetPhrasesForCardSet(c.Id).Any(p => p.English.Contains(';'))).OrderBy(c => c.TotalWordCount).First();
                 App.DB.UpdateCardSetIsToggled(true, set.Id);
             }
             Helpers.Deck.ResetDeck();
@@ -96,6 +96,8 @@ namespace Japanese.Tests
 
         static bool Shows(string text) => Phone.Texts().Any(t => t.Trim() == text);
 
+        static bool StartShown() => Phone.FindAll<Button>(null, b => Phone.IsShown(b) && b.Text != null && b.Text.StartsWith("Start")).Any();
+
         const string First = "\uF078", Prev = "\uF053", Next = "\uF054", Last = "\uF077", Stop = "\uF04D", Pause = "\uF04C", Play = "\uF04B";
 
         [Fact]
@@ -113,27 +115,34 @@ namespace Japanese.Tests
         [Fact]
         public void LearnShowsEachCardHeadingThenMeaningSpeaksItMarksItViewedAndLogsTheViews()
         {
-            OpenDeck(MO.Learn, settings: () => { Settings.Cid = false; Settings.Audp = Settings.Audm = true; Settings.Rp = 1; Settings.Rm = 1; });
+            OpenDeck(MO.Learn, settings: () =>
+            {
+                Settings.Cid = false; Settings.Audp = Settings.Audm = true; Settings.Rp = 2; Settings.Rm = 1; Settings.MaxT = 1; Settings.Pti = PTI.Two;
+                foreach (var p in Deck.TakeWhile(p => !p.English.Contains(';'))) // the first card has "a; b"
+                    App.DB.UpdatePhrase(PHRASE.S, false, p.PhraseId);
+            });
             var deck = Deck;
+            var english = deck[0].English.Split(';')[0]; // MaxT 1: only "a"
             var viewsBefore = App.DB.GetViewHistory(0).Sum(v => v.Learn);
             TextToSpeech.Spoken.Clear();
 
             Assert.Contains($"You have {deck.Count} cards viewable out of {deck.Count} cards.", Phone.Texts().Select(t => t.Trim()));
             TapStart();
 
-            // the first card, its heading in English, the meaning in kana once the phrase time is up
+            // the first card, its heading in English, the meaning in kana once the phrase time (2 s) is up
             WaitCard(deck[0].PhraseId, meaning: false);
-            Assert.Equal(deck[0].English, vm.Detail0);
+            Assert.Equal(english, vm.Detail0);
+            Assert.True(Phone.WaitFor(() => vm.Tif2Info == "2"));
             Assert.Equal(deck[0].Kana, vm.Detail1);
             WaitCard(deck[0].PhraseId);
             var texts = Phone.Texts();
             Assert.Contains("Learn :", texts);
             Assert.Contains($"> 1 of {deck.Count}", texts);
             Assert.DoesNotContain("Card Id:", texts);
-            Assert.Equal(deck[0].English, TextToSpeech.Spoken[0].Text);
+            Assert.Equal(new[] { english, english }, TextToSpeech.Spoken.Take(2).Select(s => s.Text)); // Rp 2
             Assert.Equal("GB", TextToSpeech.Spoken[0].Options.Locale.Country);
-            Assert.Equal(deck[0].Kanji ?? deck[0].Kana, TextToSpeech.Spoken[1].Text);
-            Assert.Equal("JP", TextToSpeech.Spoken[1].Options.Locale.Country);
+            Assert.Equal(deck[0].Kanji ?? deck[0].Kana, TextToSpeech.Spoken[2].Text);
+            Assert.Equal("JP", TextToSpeech.Spoken[2].Options.Locale.Country);
 
             // after the meaning time the next card comes by itself
             WaitCard(deck[1].PhraseId, meaning: false);
@@ -227,8 +236,10 @@ namespace Japanese.Tests
 
             Phone.Advance(TimeSpan.FromSeconds(4));
             Assert.Equal(total, Deck.Sum(p => p.Points));
+            Assert.False(StartShown()); // every card above the threshold: nothing to start
             Phone.Advance(TimeSpan.FromSeconds(1));
             Assert.All(Deck, p => Assert.Equal(2, p.Points));
+            Assert.True(Phone.WaitFor(() => vm.PracticeStartBtnVisible && StartShown()));
 
             Settings.Prm = PRM.Random;
             Phone.Advance(TimeSpan.FromSeconds(5));
@@ -279,15 +290,22 @@ namespace Japanese.Tests
         }
 
         [Fact]
-        public void ScreenTimeInARunningDeckIsWrittenWhenThePageGoesAway()
+        public void ScreenTimeInARunningDeckIsWrittenWhenTheDeckStopsOrThePageGoesAway()
         {
             OpenDeck(MO.Practice);
-            var before = App.DB.GetScreenHistory(0).Sum(s => s.Practice);
+            int Seconds() => App.DB.GetScreenHistory(0).Sum(s => s.Practice);
+            var before = Seconds();
             TapStart();
             Phone.WaitFor(() => false, 1200);
+            TapIcon(Stop);
+            Assert.True(Phone.WaitFor(() => vm.PracticeStartViewVisible));
+            var stopped = Seconds();
+            Assert.True(stopped >= before + 1);
 
+            TapButton("Continue Practice");
+            Phone.WaitFor(() => false, 1200);
             Phone.TapTab("Home");
-            Assert.True(App.DB.GetScreenHistory(0).Sum(s => s.Practice) >= before + 1);
+            Assert.True(Seconds() >= stopped + 1);
         }
 
         [Fact]

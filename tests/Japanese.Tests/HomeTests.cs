@@ -190,12 +190,17 @@ namespace Japanese.Tests
             StartHome();
             App.DB.UpdateCardSetIsToggled(true, 171);
             Settings.Cc = CC.H;
+            App.selectedPhrases = App.DB.GetSelectedPhrases(); // the deck as a session holds it
 
             Phone.Tap(Btn("Practice"));
 
             Assert.Equal(CC.JLPT5, Settings.Cc);
             Assert.DoesNotContain(App.DB.GetCardSetWithWordCount(), s => s.IsToggled);
             Assert.Empty(App.DB.GetSelectedPhrases());
+            Phone.TapTab("Cards");
+            var cards = ((Japanese.Views.CardsTab.CardsTabPage)Phone.CurrentPage).vm;
+            Assert.True(Phone.WaitFor(() => !cards.IsBusy));
+            Assert.True(Shows("Current Deck: 0 cards"), Phone.Screen());
         }
 
         [Fact]
@@ -283,6 +288,18 @@ namespace Japanese.Tests
             var row = Row();
             Assert.Equal(new[] { DateTime.Now.ToString("dd MMM"), deck, "3", "4", "75%" }, new[] { row.Column0, row.Column2, row.Column3, row.Column4, row.Column5 });
 
+            // a quiz of ten days ago shows under Month, not under Week
+            var old = DateTimeOffset.UtcNow.AddDays(-10);
+            using (var db = DependencyService.Get<ISQLiteDB2>().GetConnection())
+                db.Execute("INSERT INTO QuizHistory (QuizId, Cards, Score, UtcNow, Viewed, Deck) VALUES (?, 2, 1, ?, 2, ?)", id + 2, old.ToUnixTimeSeconds(), deck);
+            bool ShowsOld() => Phone.FindAll<QuizGridTemplate>().Any(r => r.Column1 == (id + 2).ToString() && r.Column0 == old.LocalDateTime.ToString("dd MMM"));
+            Phone.Tap(Btn("Week"));
+            Assert.False(ShowsOld());
+            Phone.Tap(Btn("Month"));
+            Assert.True(ShowsOld());
+            Phone.Tap(Btn("Day"));
+            App.DB.DeleteQuizHistory(id + 2);
+
             Phone.QueueAnswer(false);
             Phone.Tap(Phone.Find<Button>(row));
             Assert.Equal("Delete Quiz", Phone.Alerts.Last().Title);
@@ -316,8 +333,9 @@ namespace Japanese.Tests
             {
                 inputs[0].Text = "Ann";
                 inputs[1].Text = "ann@@example";
-                inputs[2].Text = "The deck stops";
             });
+            Assert.False(submit.IsEnabled);
+            Phone.Run(() => inputs[2].Text = "The deck stops");
             Assert.True(submit.IsEnabled);
             Phone.Tap(submit);
             Assert.Equal("Invalid Email", Phone.Alerts.Last().Title);

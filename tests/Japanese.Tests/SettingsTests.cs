@@ -125,7 +125,7 @@ namespace Japanese.Tests
         }
 
         [Fact]
-        public void CardHeaderLabelsTurnOffAndStayOff()
+        public void CardHeaderLabelsTurnOffStayOffAndTurnBackOn()
         {
             Phone.Start();
             Settings.Cid = Settings.Dif = Settings.Cif = Settings.Tif = true;
@@ -145,6 +145,10 @@ namespace Japanese.Tests
             StartOnSettings();
             Open("COPage");
             Assert.All(Phone.FindAll<ButtonGridLabelWithIconTemplate>(), row => Assert.Equal("D", row.BtnState));
+
+            Tap("No", Phone.Find<CidXaml>()); // and back: No to Yes
+            Assert.True(Settings.Cid);
+            Assert.Equal(("Yes", "E"), (Phone.Find<CidXaml>().BtnText, Phone.Find<CidXaml>().BtnState));
         }
 
         [Fact]
