@@ -6,8 +6,7 @@ namespace Japanese.Templates
     {
         public GLFA300LButton()
         {
-            // Corner radius uses the GI key, while the other sizes use the GLI keys.
-            SetDynamicResource(CornerRadiusProperty, "GIButtonCornerRadius");
+            SetDynamicResource(CornerRadiusProperty, "GLIButtonCornerRadius");
             SetDynamicResource(FontFamilyProperty, "FALight");
             SetDynamicResource(FontSizeProperty, "GLIButtonFontSize");
             SetDynamicResource(HeightRequestProperty, "GLIButtonHeightRequest");
