@@ -220,6 +220,8 @@ namespace Japanese.Tests
             Assert.Equal($"{cards.Count - 1} visible and 1 hidden card", DeckLine());
             Phone.TapTab("Deck");
             Assert.True(Phone.WaitFor(() => Phone.Screen().Contains($"out of {cards.Count} cards. The card you cannot see has been tagged as Hidden by you.")), Phone.Screen());
+            Phone.GoTo("//HelpTab/DictionaryPage");
+            Assert.Contains("One word or phrase is tagged as hidden", Phone.Texts());
             Phone.TapTab("Cards");
             TapAndLoad("User", answer: true);
             Assert.Equal(new[] { cards[1].PhraseId }, OpenCardList(Rows().Single()).Select(c => c.PhraseId));

@@ -92,11 +92,12 @@ namespace Japanese.Views.CardsTab.Cards
         }
 
         // The flag is already flipped on the phrase; the row is replaced so its buttons redraw, and
-        // the cached set counts and deck are dropped so the Cards and Deck tabs count it anew.
+        // the cached counts and deck are dropped so the Cards, Deck and Dictionary screens count it anew.
         void Toggle(Phrase phrase, PHRASE column, bool value)
         {
             App.DB.UpdatePhrase(column, value, phrase.PhraseId);
             App.cardSetWithWordCount = null;
+            App.phraseCounts = null;
             Helpers.Deck.ResetDeck();
             var i = PhraseToDisplay.IndexOf(phrase);
             if (i >= 0) PhraseToDisplay[i] = phrase;
