@@ -838,8 +838,12 @@ namespace Japanese
                     throw new InvalidEnumArgumentException("Unhandled value: " + Settings.Cc.ToString());
             }
             // Flags are cleared on hidden phrases before the query runs, so a hidden card never
-            // also appears in a flag set.
-            RunExecute("UPDATE PHRASE SET F1 = 0, F2 = 0, F3 = 0, F4 = 0, F5 = 0 WHERE Hidden = 1");
+            // also appears in a flag set; the cached counts are dropped as the tags may change.
+            if (RunExecute("UPDATE PHRASE SET F1 = 0, F2 = 0, F3 = 0, F4 = 0, F5 = 0 WHERE Hidden = 1") > 0)
+            {
+                App.cardSetWithWordCount = null;
+                App.phraseCounts = null;
+            }
             return RunQuery<Phrase>(sql).OrderBy(x => x.PhraseId).ToList();
         }
 

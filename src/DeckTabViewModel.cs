@@ -1229,7 +1229,7 @@ namespace Japanese
 
 			App.showCard = STATUS.Stopped;
 			App.SetResourceColors();
-			ScreenTimeStopWatch.StopScreenTimeStopwatchAndToDatabase();
+			ScreenTimeStopWatch.StopScreenTimeStopwatch();
 			// Views are logged only when at least one card was shown since Start reset the
 			// counters.
 			if ((LearnViews + PracticeViews + QuizViews) > 0)
@@ -1570,25 +1570,30 @@ namespace Japanese
 			{
 				runPointsChecker = true;
 				// Device.StartTimer keeps firing every Prt seconds while the callback returns
-				// true. Clearing runPointsChecker in OnDisappearingAsync makes it return false,
-				// and that ends the timer.
+				// true. OnDisappearingAsync clears runPointsChecker and cancels this visit's cts,
+				// and that ends the timer, so a timer never outlives its own visit.
+				var token = cts.Token;
 				Device.StartTimer(TimeSpan.FromSeconds(Settings.Prt.Val()),
 					() => {
-						if (runPointsChecker)
+						if (runPointsChecker && !token.IsCancellationRequested)
 						{
 							if (App.selectedPhrases != null)
 							{
 								// The viewable list and the stars are refreshed only when the
 								// points reduction reports true, and that refresh runs on the main
 								// thread. The list is refreshed with no card shown too, so a start
-								// view waiting for deducted points can offer Start.
+								// view waiting for deducted points can offer Start. The shown card
+								// takes its points from the reloaded list before its stars are drawn.
 								if (App.DB.ReducePoints(App.selectedPhrases))
 								{
 									Device.BeginInvokeOnMainThread(() =>
 									{
 										App.viewablePhrases = App.DB.GetViewablePhrases(Settings.Mode, Settings.Pts, true);
 										if (phrase != null)
+										{
+											phrase.Points = App.selectedPhrases.FirstOrDefault(x => x.PhraseId == phrase.PhraseId)?.Points ?? phrase.Points;
 											Cif2aInfo = new string('☆', phrase.Points);
+										}
 									});
 								}
 							}

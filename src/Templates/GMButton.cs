@@ -10,5 +10,19 @@ namespace Japanese.Templates
             // live buttons.
             SetDynamicResource(WidthRequestProperty, "GMButtonWidthRequest");
         }
+
+        private static void IsDisabledPropertyPropertyChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            if ((bool)newValue)
+            {
+                (bindable as GMButton).IsEnabled = false;
+                (bindable as GMButton).Opacity = 0.5;
+            }
+            else
+            {
+                (bindable as GMButton).IsEnabled = true;
+                (bindable as GMButton).Opacity = 1;
+            }
+        }
     }
 }

@@ -10,5 +10,19 @@ namespace Japanese.Templates
             // live buttons.
             SetDynamicResource(WidthRequestProperty, "GSButtonWidthRequest");
         }
+
+        private static void IsDisabledPropertyPropertyChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            if ((bool)newValue)
+            {
+                (bindable as GSButton).IsEnabled = false;
+                (bindable as GSButton).Opacity = 0.5;
+            }
+            else
+            {
+                (bindable as GSButton).IsEnabled = true;
+                (bindable as GSButton).Opacity = 1;
+            }
+        }
     }
 }

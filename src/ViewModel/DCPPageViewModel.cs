@@ -30,6 +30,7 @@ namespace Japanese.ViewModel
             {
                 Utils.SetState(btnText, Prm, SET.Prm);
                 PrmMessage = GetPrmMessage();
+                PrtMessage = GetPrtMessage();
             });
 
             TimeBtnCmd = new Command<string>(btnText =>

@@ -51,7 +51,7 @@ namespace Japanese.ViewModel
             ModeBtnCmd = new Xamarin.Forms.Command<string>(ModeBtn);
             SubmitBtnCmd = new AsyncCommand(SubmitFeedback);
 
-            MessageText = "";
+            NameText = EmailText = MessageText = "";
             // Mode follows the FB enum order. OnAppearing selects Mode[0] by default.
             Mode = Enum.GetValues(typeof(FB)).Cast<FB>().Select(x => new ParamViewModel
             {

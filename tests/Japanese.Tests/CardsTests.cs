@@ -205,6 +205,7 @@ namespace Japanese.Tests
                 Assert.Matches("^#[0-9]+$", card.Row);
             });
 
+            Phone.Tap(Phone.Find<Button>(cards[0], b => b.Text == "F3"));
             Phone.Tap(Phone.Find<Button>(cards[0], b => b.Text == "Hide"));
             Phone.Tap(Phone.Find<Button>(cards[1], b => b.Text == "F1"));
             cards = Cards();
@@ -212,7 +213,7 @@ namespace Japanese.Tests
             Assert.Equal("E", cards[1].F1State);
             Assert.Equal("D", cards[1].HState);
             var counts = App.DB.GetPhraseCounts();
-            Assert.Equal((1, 1, 0), (counts.Hidden, counts.F1, counts.F2));
+            Assert.Equal((1, 1, 0, 1), (counts.Hidden, counts.F1, counts.F2, counts.F3));
 
             // the deck counts the hidden card anew
             Back();
@@ -228,6 +229,10 @@ namespace Japanese.Tests
             Back();
             TapAndLoad("Hidden");
             Assert.Equal(new[] { cards[0].PhraseId }, OpenCardList(Rows().Single()).Select(c => c.PhraseId));
+            // the card list clears the hidden card's F3 tag, and the Dictionary counts it anew
+            Phone.GoTo("//HelpTab");
+            Phone.GoTo("//HelpTab/DictionaryPage");
+            Assert.Equal(new[] { "F3", "No words or phrases" }, Phone.Texts().SkipWhile(t => t != "F3").Take(2));
         }
 
         [Fact]

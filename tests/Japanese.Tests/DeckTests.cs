@@ -224,7 +224,7 @@ namespace Japanese.Tests
         }
 
         [Fact]
-        public void PracticeDecayLowersPointsEveryIntervalOnAllOrOneRandomCard()
+        public void PracticeDecayLowersPointsEveryIntervalOnAllOrOneRandomCardAndTheShownCard()
         {
             OpenDeck(MO.Practice, settings: () =>
             {
@@ -241,10 +241,21 @@ namespace Japanese.Tests
             Assert.All(Deck, p => Assert.Equal(2, p.Points));
             Assert.True(Phone.WaitFor(() => vm.PracticeStartBtnVisible && StartShown()));
 
+            // a visit to another tab within the interval leaves one timer running
+            Phone.TapTab("Home");
+            Phone.TapTab("Deck");
+            var deck = Deck;
+            TapStart();
+            Reveal(deck[0].PhraseId);
+            Phone.Advance(TimeSpan.FromSeconds(5));
+            Assert.All(Deck, p => Assert.Equal(1, p.Points));
+            Assert.True(Phone.WaitFor(() => vm.Cif2aInfo == "☆"));
+            TapButton("1 ☆"); // from the decayed point
+            Assert.Equal(2, InDb(deck[0].PhraseId).Points);
+
             Settings.Prm = PRM.Random;
             Phone.Advance(TimeSpan.FromSeconds(5));
-            Assert.Single(Deck, p => p.Points == 1);
-            Assert.Equal(Deck.Count - 1, Deck.Count(p => p.Points == 2));
+            Assert.Equal(deck.Count, Deck.Sum(p => p.Points));
         }
 
         [Fact]
@@ -290,7 +301,7 @@ namespace Japanese.Tests
         }
 
         [Fact]
-        public void ScreenTimeInARunningDeckIsWrittenWhenTheDeckStopsOrThePageGoesAway()
+        public void ScreenTimeIsPausedWhenTheDeckStopsAndWrittenWhenThePageGoesAway()
         {
             OpenDeck(MO.Practice);
             int Seconds() => App.DB.GetScreenHistory(0).Sum(s => s.Practice);
@@ -299,13 +310,11 @@ namespace Japanese.Tests
             Phone.WaitFor(() => false, 1200);
             TapIcon(Stop);
             Assert.True(Phone.WaitFor(() => vm.PracticeStartViewVisible));
-            var stopped = Seconds();
-            Assert.True(stopped >= before + 1);
-
-            TapButton("Continue Practice");
             Phone.WaitFor(() => false, 1200);
+            Assert.Equal(before, Seconds());
+
             Phone.TapTab("Home");
-            Assert.True(Seconds() >= stopped + 1);
+            Assert.Equal(before + 1, Seconds());
         }
 
         [Fact]

@@ -159,7 +159,7 @@ namespace Japanese.Tests
         }
 
         [Fact]
-        public void LoginSlidesMoveByButtonsAndTimerAndStartLearningOpensTheShell()
+        public void LoginSlidesMoveByButtonsAndTimerAndStartLearningOrSkipOpensTheShell()
         {
             var page = Show(() => new LoginPage());
             var carousel = Phone.Find<CarouselView>();
@@ -185,12 +185,8 @@ namespace Japanese.Tests
             Phone.Tap(StartLearning());
             Assert.IsType<AppShell>(Application.Current.MainPage);
             Assert.IsType<HomeTabPage>(Phone.CurrentPage);
-        }
 
-        [Fact]
-        public void SkipLeavesTheSlidesForTheShell()
-        {
-            var page = Show(() => new LoginPage());
+            page = Show(() => new LoginPage());
             Phone.Tap(Phone.Find<Label>(page, l => l.Text == "SKIP"));
             Assert.IsType<AppShell>(Application.Current.MainPage);
         }

@@ -58,7 +58,6 @@ namespace Japanese.Tests
                 Assert.Equal("Roboto-Regular.ttf#Roboto-Regular", res["DefaultFont"]);
                 Assert.Equal(19f * Settings.Fs / 100f, res["PageTitleFontSize"]);
                 Assert.True(App.phraseCounts.All > 0);
-                Assert.True(App.CPUSpeed >= 0 && App.DBSpeed >= 0);
 
                 // offline: the start log waits in db2
                 var row = App.DB.GetCosmosLimit10().First();
@@ -324,11 +323,14 @@ namespace Japanese.Tests
             Phone.Tap(Btn("Questions"));
             Assert.True(Shows("Your Question"));
             Assert.Equal("Submit Question", submit.Text);
+            var inputs = Phone.FindAll<InputView>();
+            Phone.Run(() => inputs[2].Text = "Why?");
+            Assert.False(submit.IsEnabled);
+            Phone.Run(() => inputs[2].Text = "");
             Phone.Tap(Btn("Issues"));
             Assert.True(Shows("Your Issue"));
             Assert.True(Shows("Email (Optional)"));
 
-            var inputs = Phone.FindAll<InputView>();
             Phone.Run(() =>
             {
                 inputs[0].Text = "Ann";

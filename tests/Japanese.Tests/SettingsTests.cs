@@ -372,6 +372,7 @@ namespace Japanese.Tests
             Tap("Random");
             Assert.Equal(PRM.Random, Settings.Prm);
             Assert.True(Shows("One point will be deducted from a randomly selected card in the deck that has more than one point"));
+            Assert.StartsWith("Every twenty minutes, a random card", Phone.Texts().Last());
 
             Tap("Hours");
             Assert.Equal(PRT.OneHour, Settings.Prt);
