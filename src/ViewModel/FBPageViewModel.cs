@@ -51,7 +51,8 @@ namespace Japanese.ViewModel
             ModeBtnCmd = new Xamarin.Forms.Command<string>(ModeBtn);
             SubmitBtnCmd = new AsyncCommand(SubmitFeedback);
 
-            NameText = EmailText = MessageText = "";
+            NameText = EmailText = "";
+            MessageText = "";
             // Mode follows the FB enum order. OnAppearing selects Mode[0] by default.
             Mode = Enum.GetValues(typeof(FB)).Cast<FB>().Select(x => new ParamViewModel
             {
