@@ -523,7 +523,7 @@ namespace Japanese
             Application.Current.Resources["icon_orange"] = Xamarin.Forms.Color.FromHex("Fd9400");
             Application.Current.Resources["icon_yellow"] = Xamarin.Forms.Color.FromHex("ffcc00");
             Application.Current.Resources["icon_grey"] = Xamarin.Forms.Color.FromHex("8e8e93");
-            Application.Current.Resources["icon_red"] = Xamarin.Forms.Color.FromHex("5856D6");
+            Application.Current.Resources["icon_red"] = Xamarin.Forms.Color.FromHex("ff3b30");
         }
 
         public static void SetResourceIcons()

@@ -1388,9 +1388,10 @@ namespace Japanese
 				PracticeStartPtsVisible = selectedPoints > 0;
 				string pointMsg1 = $"{selectedPoints} point{selectedPoints.S()}";
 				// The message compares current points with the baseline. If the practice started
-				// at 12 points and now has 15, it says 3 more.
+				// at 12 points and now has 15, it says 3 more; at 9, it says 3 fewer.
 				string pointMsg2 = (!App.cardsViewed) ? "" :
 					selectedPoints == pointsCount ? $" This is the same number as when you started your practice." :
+					selectedPoints < pointsCount ? $" This is {pointsCount - selectedPoints} fewer than when you started your practice." :
 					$" This is {selectedPoints - pointsCount} more than when you started your practice.";
 				string pointMsg3 = (Settings.Pts == 0) ? "" : $" When the point count of any card goes above {Settings.Pts}," +
 					$" then that card will be temporarily removed from the view.";

@@ -53,8 +53,11 @@ namespace Japanese
                 })
             });
 
-            // Returning true keeps the timer firing every ten seconds for the life of the page.
+            // Returning true keeps the timer firing every ten seconds while the page is the app's
+            // main page; once Skip or Start Learning replaces it, it has no parent and the timer ends.
             Device.StartTimer(TimeSpan.FromSeconds(10), delegate{
+                if (Parent == null)
+                    return false;
 
                 // The last slide is index 4; auto-advance stops there so it never wraps back to
                 // the first slide.

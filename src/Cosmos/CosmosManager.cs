@@ -60,7 +60,8 @@ namespace Japanese.Cosmos
             }
             catch (Exception)
             {
-                // An online failure returns false without queuing the new item.
+                // An online failure queues the new item as offline does, and returns false.
+                App.DB.AddCosmos(item.GetType().FullName, SerializeBaseClass(item));
                 return false;
             }
         }

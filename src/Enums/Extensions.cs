@@ -510,7 +510,7 @@ namespace Japanese.Enums
             {
                 case FB.Suggestions: return "\nThank you for entering your suggestion.\n\nWhen you next connect to the internet and open the application then the suggestion will be uploaded to us\n";
                 case FB.Issues: return "\nThank you for submitting your issue.\n\nWhen you next connect to the internet and open the application then the issue will be uploaded to us so that we can review it and try to resolve your concern\n";
-                case FB.Questions: return "\nThank you for submitting your issue.\n\nWhen you next connect to the internet and open the application then the issue will be uploaded to us so that we can review it and try to resolve your concern\n";
+                case FB.Questions: return "\nThank you for submitting your question.\n\nWhen you next connect to the internet and open the application then the question will be uploaded to us so that we can review it and get back to you\n";
                 default: throw new InvalidEnumArgumentException("Unhandled value: " + feedback);
             }
         }

@@ -76,6 +76,9 @@ namespace Japanese.ViewModel
             CidBtnState = Settings.Cid ? "E" : "D";
 CidBtnText = Settings.Cid ? "Yes" : "No";
 
+CodBtnState = Settings.Cod ? "E" : "D";
+CodBtnText = Settings.Cod ? "Yes" : "No";
+
 CifBtnState = Settings.Cif ? "E" : "D";
 CifBtnText = Settings.Cif ? "Yes" : "No";
        

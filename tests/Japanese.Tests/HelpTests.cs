@@ -189,6 +189,8 @@ namespace Japanese.Tests
             page = Show(() => new LoginPage());
             Phone.Tap(Phone.Find<Label>(page, l => l.Text == "SKIP"));
             Assert.IsType<AppShell>(Application.Current.MainPage);
+            Phone.Advance(TimeSpan.FromSeconds(10)); // the left page's timer has ended
+            Assert.Equal(0, Phone.Find<CarouselView>(page).Position);
         }
 
         [Fact]

@@ -129,8 +129,11 @@ namespace Japanese.Tests
         {
             Phone.Start();
             Settings.Cid = Settings.Dif = Settings.Cif = Settings.Tif = true;
+            Settings.Cod = false;
             Phone.TapTab("Settings");
             Open("COPage");
+            var co = (Japanese.ViewModel.COPageViewModel)Phone.CurrentPage.BindingContext;
+            Assert.Equal(("No", "D"), (co.CodBtnText, co.CodBtnState));
 
             Tap("Yes", Phone.Find<CidXaml>());
             Tap("Yes", Phone.Find<DifXaml>());

@@ -61,7 +61,7 @@ namespace Japanese.Views.CardsTab.Category
             OpenCardsPageCmd = new AsyncCommand<CardSetWithWordCount>(OpenCardsPage);
         }
 
-        async Task OpenCardsPage(CardSetWithWordCount cardSet) => await Helper.OpenPageAsync($"///CardsTab/CategoriesPage/CardListPage?name={cardSet.Name}&rowId={cardSet.Id}");
+        async Task OpenCardsPage(CardSetWithWordCount cardSet) => await Helper.OpenPageAsync($"///CardsTab/CategoriesPage/CardListPage?name={Uri.EscapeDataString(cardSet.Name)}&rowId={cardSet.Id}");
 
         public ICommand SelectCardSetCmd { get; }
         public IAsyncCommand<CardSetWithWordCount> OpenCardsPageCmd { get; set; }

@@ -154,6 +154,7 @@ namespace Japanese.Views.CardsTab.ViewModel
                     { "Device Model", DeviceInfo.Model },
                     { "Exception", ex.ToString() }
                 });
+                IsBusy = false;
             }
 
         }
@@ -279,7 +280,7 @@ namespace Japanese.Views.CardsTab.ViewModel
 
         private async Task OpenCategoryPage(CardSetWithWordCount x)
         {
-            await Helper.OpenPageAsync($"///CardsTab/CategoriesPage?id={x.Id}&name={x.Name}");
+            await Helper.OpenPageAsync($"///CardsTab/CategoriesPage?id={x.Id}&name={Uri.EscapeDataString(x.Name)}");
         }
 
         private async Task OpenCardsPage(CardSetWithWordCount x)
@@ -287,7 +288,7 @@ namespace Japanese.Views.CardsTab.ViewModel
             // The set name goes through NumberToAlphabetConverter before becoming the page's name
             // parameter.
             NumberToAlphabetConverter n = new NumberToAlphabetConverter();
-            await Helper.OpenPageAsync($"///CardsTab/CardListPage?name={n.Convert(x.Name, typeof(String), null, CultureInfo.InvariantCulture)}&rowId={x.Id}");
+            await Helper.OpenPageAsync($"///CardsTab/CardListPage?name={Uri.EscapeDataString((string)n.Convert(x.Name, typeof(String), null, CultureInfo.InvariantCulture))}&rowId={x.Id}");
         }
 
         /// <summary>
